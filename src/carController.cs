@@ -42,7 +42,7 @@ public class carController : MonoBehaviour
 
         }
 
-        speedText.text = "SPEED: " + (int)transform.GetComponent<Rigidbody>().velocity.magnitude * 3.6f;
+        speedText.text = "SPEED: " + (int)(transform.GetComponent<Rigidbody>().velocity.magnitude * 3.6f);
         distanceText.text = "DISTANCE: " + distance + "m";
 
         smartPhoneController();

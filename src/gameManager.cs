@@ -38,7 +38,7 @@ public class gameManager : MonoBehaviour
 
             yourScoreText.text = "YOUR SCORE: " + carController.distance;
 
-            if (carController.distance < PlayerPrefs.GetInt("bestscore"))
+            if (carController.distance <= PlayerPrefs.GetInt("bestscore"))
             {
                 bestScoreText.text = "BEST SCORE: " + PlayerPrefs.GetInt("bestscore");
             }
