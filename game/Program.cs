@@ -8,6 +8,7 @@ using UnityEngine.UI;
 
 public class Program
 {
+    const float frame = 0.02f;
     static Dictionary<string, Action> buttons = new Dictionary<string, Action>();
 
     static void Main()
@@ -25,14 +26,14 @@ public class Program
         Engine.scenes["menu"] = () => buttons = new Dictionary<string, Action> { ["play"] = new GameObject("menuManager").AddComponent<menuManager>().playButton };
         Engine.scenes["scene"] = Scene;
         SceneManager.LoadScene("menu");
-        Engine.Frame(0.02f);
+        Engine.Frame(frame);
     }
 
     public static string Run(string line)
     {
         string[] words = (line + " ").Split(' ');
         float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float number);
-        int frames = words[0] == "wait" ? (int)Math.Round(number / 0.02f) : 1;
+        int frames = words[0] == "wait" ? (int)Math.Round(number / frame) : 1;
         if (words[0] == "tilt")
         {
             Input.acceleration = new Vector3(number, 0, 0);
@@ -48,9 +49,9 @@ public class Program
         }
         for (int i = 0; i < frames && !Application.quit; i++)
         {
-            Engine.Frame(0.02f);
+            Engine.Frame(frame);
         }
-        return string.Join(" | ", Engine.objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<Text>()).Where(t => t != null).Select(t => t.text));
+        return string.Join(" | ", Engine.Active<Text>().Select(t => t.text));
     }
 
     static void Scene()
