@@ -40,8 +40,7 @@ public class objectGenerator : MonoBehaviour
         if (roadSideSpawner.transform.position.z < generationPoint.transform.position.z)
         {
             roadSideSpawner.transform.position = new Vector3(roadSideSpawner.transform.position.x, roadSideSpawner.transform.position.y, roadSideSpawner.transform.position.z + 10f);
-            int random = Random.Range(0, roadSide.Length);
-            Instantiate(roadSide[random], roadSideSpawner.transform.position, transform.rotation);
+            Instantiate(roadSide[Random.Range(0, roadSide.Length)], roadSideSpawner.transform.position, transform.rotation);
         }
 
         if (buildingSpawner.transform.position.z < generationPoint.transform.position.z)
@@ -64,8 +63,7 @@ public class objectGenerator : MonoBehaviour
         if (bariyerSpawn.transform.position.z < generationPoint.transform.position.z)
         {
             bariyerSpawn.transform.position = new Vector3(bariyerSpawn.transform.position.x, bariyerSpawn.transform.position.y, bariyerSpawn.transform.position.z + 10);
-            int random = Random.Range(0, bariyerler.Length);
-            Instantiate(bariyerler[random], bariyerSpawn.transform.position, transform.rotation);
+            Instantiate(bariyerler[Random.Range(0, bariyerler.Length)], bariyerSpawn.transform.position, transform.rotation);
         }
     }
 }
