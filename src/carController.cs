@@ -73,7 +73,7 @@ public class carController : MonoBehaviour
             rb.velocity = new Vector3(turnSpeed, rb.velocity.y, carSpeed);
         }
     }
-    void OnCollisionEnter(Collision collision) //carpisma olay??
+    void OnCollisionEnter(Collision collision) //carpisma olayı
     {
 
         // Only objects tagged trafficCars end the game. The car that was hit is removed.
