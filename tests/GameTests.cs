@@ -6,7 +6,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class JobTests
+public class GameTests
 {
     static float Z(string name) => GameObject.Find(name).transform.position.z;
 
